@@ -63,6 +63,8 @@ namespace DevExpress.Maui.CollectionView.Internal
 			{
 				if(!groupInfo.Expanded)
 				{
+					if(groupInfo.Handle == groupRowHandle)
+						return pos;
 					pos++;
 				}
 				else
@@ -73,8 +75,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 					pos++;
 				}
 			}
-			// Reached only when no expanded group matched, so the item is a collapsed header; pos
-			// has already counted it, hence the minus one.
+			// Reached only when no group matched the item; falls back to the last row.
 			return pos - 1;
 		}
 		public int GetStartVisibleIndexInNodeByItem(int itemVisibleIndex)

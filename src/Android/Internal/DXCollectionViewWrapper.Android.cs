@@ -140,6 +140,13 @@ namespace DevExpress.Maui.CollectionView.Android.Internal {
             // during and after the move.
             Control.MoveItem(fromVisibleIndex, toVisibleIndex, new Runnable(updateSource), new Runnable(completeAction), animate);
         }
+        void INativeCollectionView.HideSwipeItems(bool animated) {
+            Control.HideSwipeItems(animated);
+        }
+        bool INativeCollectionView.IsDisposed() {
+            // The view provider lives from Connect to Disconnect.
+            return viewProvider == null;
+        }
         void IDisposable.Dispose() {
         }
     }
