@@ -26,7 +26,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 				if(spanCount == 1)
 					return data.VisibleRowCount;
 				if(collectionView.GroupDescription == null)
-					return (int)Math.Ceiling((double)(data.VisibleRowCount) / (double)(spanCount));
+					return (int)Math.Ceiling((double)data.VisibleRowCount / spanCount);
 				int count = 0;
 				// Grouped: each header is one row, and an expanded group adds ceil(children/span)
 				// rows; a collapsed group adds only its header.
@@ -35,7 +35,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 					count++;
 					if(groupInfo.Expanded)
 					{
-						count += (int)Math.Ceiling((double)(groupInfo.ChildControllerRowCount) / (double)(spanCount));
+						count += (int)Math.Ceiling((double)groupInfo.ChildControllerRowCount / spanCount);
 					}
 				}
 				return count;
@@ -51,7 +51,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 			if(spanCount == 1)
 				return itemVisibleIndex;
 			if(collectionView.GroupDescription == null)
-				return (int)Math.Floor((double)itemVisibleIndex / (double)(spanCount));
+				return (int)Math.Floor((double)itemVisibleIndex / spanCount);
 			int itemRowHandle = GetRowHandleByVisibleIndex(itemVisibleIndex);
 			int groupRowHandle = IsGroupItem(itemRowHandle) ? itemRowHandle : data.GetParentRowHandle(itemRowHandle);
 			int groupVisibleIndex = GetVisibleIndexByRowHandle(groupRowHandle);
@@ -70,8 +70,8 @@ namespace DevExpress.Maui.CollectionView.Internal
 				else
 				{
 					if(groupInfo.Handle == groupRowHandle)
-						return pos += (int)Math.Ceiling((double)itemInGroupIndex / (double)(spanCount));
-					pos += (int)Math.Ceiling((double)(groupInfo.ChildControllerRowCount) / (double)(spanCount));
+						return pos + (int)Math.Ceiling((double)itemInGroupIndex / spanCount);
+					pos += (int)Math.Ceiling((double)groupInfo.ChildControllerRowCount / spanCount);
 					pos++;
 				}
 			}
@@ -84,7 +84,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 			if(spanCount == 1)
 				return itemVisibleIndex;
 			if(collectionView.GroupDescription == null)
-				return (int)Math.Floor((double)itemVisibleIndex / (double)(spanCount)) * spanCount;
+				return (int)Math.Floor((double)itemVisibleIndex / spanCount) * spanCount;
 			int itemRowHandle = GetRowHandleByVisibleIndex(itemVisibleIndex);
 			if(IsGroupItem(itemRowHandle))
 				return itemVisibleIndex;
@@ -92,7 +92,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 			int groupVisibleIndex = GetVisibleIndexByRowHandle(groupRowHandle);
 			// Minus one skips the header, so the first child is 0 within its group.
 			int itemInGroupIndex = itemVisibleIndex - groupVisibleIndex - 1;
-			return groupVisibleIndex + 1 + (int)Math.Floor((double)itemInGroupIndex / (double)(spanCount)) * spanCount;
+			return groupVisibleIndex + 1 + (int)Math.Floor((double)itemInGroupIndex / spanCount) * spanCount;
 		}
 		public int GetEndVisibleIndexInNodeByItem(int itemVisibleIndex)
 		{
@@ -100,7 +100,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 			if(spanCount == 1)
 				return itemVisibleIndex;
 			if(collectionView.GroupDescription == null)
-				return Math.Min((int)Math.Floor((double)itemVisibleIndex / (double)(spanCount)) * spanCount + spanCount - 1, data.VisibleRowCount - 1);
+				return Math.Min((int)Math.Floor((double)itemVisibleIndex / spanCount) * spanCount + spanCount - 1, data.VisibleRowCount - 1);
 			int itemRowHandle = GetRowHandleByVisibleIndex(itemVisibleIndex);
 			if(IsGroupItem(itemRowHandle))
 				return itemVisibleIndex;
@@ -110,7 +110,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 			int itemsInGroupCount = data.GetChildRowCount(groupRowHandle);
 			// Clamped to the group's child count so a short last row does not reach into the next
 			// group's header.
-			return groupVisibleIndex + 1 + Math.Min((int)Math.Floor((double)itemInGroupIndex / (double)(spanCount)) * spanCount + spanCount - 1, itemsInGroupCount - 1);
+			return groupVisibleIndex + 1 + Math.Min((int)Math.Floor((double)itemInGroupIndex / spanCount) * spanCount + spanCount - 1, itemsInGroupCount - 1);
 		}
 		/// <summary>
 		/// Inverse of CalculateNodePosition: maps a row to the visible index of its first item or
@@ -135,7 +135,7 @@ namespace DevExpress.Maui.CollectionView.Internal
 				else
 				{
 					pos++;
-					int nodesInGroupCount = (int)Math.Ceiling((double)(groupInfo.ChildControllerRowCount) / (double)(spanCount));
+					int nodesInGroupCount = (int)Math.Ceiling((double)groupInfo.ChildControllerRowCount / spanCount);
 					pos += nodesInGroupCount;
 					if(pos > nodePosition)
 					{
@@ -260,9 +260,9 @@ namespace DevExpress.Maui.CollectionView.Internal
 		void SetSortFieldValues(Dictionary<string, object> sortFieldValues, IDataSourceRow itemData)
 		{
 			if(sortFieldValues == null) return;
-			foreach(var n in sortFieldValues.Keys)
+			foreach(var fieldName in sortFieldValues.Keys)
 			{
-				itemData.SetFieldValue(n, sortFieldValues[n]);
+				itemData.SetFieldValue(fieldName, sortFieldValues[fieldName]);
 			}
 		}
 	}
