@@ -9,7 +9,6 @@ using DevExpress.Android.CollectionView.Swipes;
 using DevExpress.Maui.Core.Internal;
 using DevExpress.Maui.CollectionView.Internal;
 using Microsoft.Maui.Graphics.Platform;
-using Android.Views;
 using Java.Lang;
 using Microsoft.Maui.Platform;
 
