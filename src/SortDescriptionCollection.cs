@@ -1,4 +1,3 @@
-using System.Linq.Expressions;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 
@@ -49,9 +48,7 @@ namespace DevExpress.Maui.CollectionView {
 		/// Forwards the original sender, so handlers learn which rule changed.
 		/// </summary>
 		void OnItemPropertyChanged(object sender, PropertyChangedEventArgs e) {
-			if(SortDescriptionPropertyChanged != null) {
-				SortDescriptionPropertyChanged?.Invoke(sender, e);
-			}
+			SortDescriptionPropertyChanged?.Invoke(sender, e);
 		}
 	}
 }
